@@ -74,7 +74,7 @@ public class CheckHallUnzipSuccess : Singleton<CheckHallUnzipSuccess>
                     Debuger.Log("解压成功");
                     if (UnzipCallBack != null)
                     {
-                        Debuger.Log("解压失败");
+                        Debuger.Log("解压成功");
                         this.UnzipCallBack(ZipComplete, ZipCount, DownloadState.UnzipSucceed);
                     }
                     break;
@@ -82,7 +82,7 @@ public class CheckHallUnzipSuccess : Singleton<CheckHallUnzipSuccess>
                     ZipComplete++;
                     if (UnzipCallBack != null)
                     {
-                        Debuger.Log("解压失败");
+                        Debuger.Log("解压中");
                         this.UnzipCallBack(ZipComplete, ZipCount, DownloadState.Unzipping);
                     }
                     break;
