@@ -19,6 +19,7 @@ public class CheckHallUnzipSuccess : Singleton<CheckHallUnzipSuccess>
     public void StartCheck(Action<int, int, DownloadState> UnzipCb)
     {
         this.UnzipCallBack = UnzipCb;
+        ZipComplete = 0;
         string targetDir = Application.persistentDataPath + "/common.zip";
         ZipUnCompress m_UnCompress = new ZipUnCompress();
         if (!File.Exists(targetDir))
@@ -47,7 +48,7 @@ public class CheckHallUnzipSuccess : Singleton<CheckHallUnzipSuccess>
 
             m_UnCompress.SetEventListener(OnZipFileCb);
             m_UnCompress.startUnZip(targetDir, Application.persistentDataPath + "/");
-            InitUIController.Instance.uiLaunch.SetProgess((float)ZipComplete / (float)ZipCount * 0.5f, "正在解压文件，请稍等...");
+            InitUIController.Instance.uiLaunch.SetProgess((float)ZipComplete / Math.Max(ZipCount, 1) * 0.5f, "正在解压文件，请稍等...");
         }
     }
 
