@@ -136,7 +136,7 @@ public class AdaptManager : MonoBehaviour
 		}
 		else if (anchor == Anchor.LeftDown)
 		{
-			Vector2 newPos = (Vector2)targetObj.transform.position;
+			Vector2 newPos = targetObj.transform.position;
 			targetObj.transform.localPosition = newPos;
 		}
 		else if (anchor == Anchor.RightUp)

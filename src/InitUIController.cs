@@ -28,7 +28,7 @@ public class InitUIController : MonoBehaviour
     {
         if (state == DownloadState.Unzipping)
         {
-            uiLaunch.SetProgess((float)complete / (float)count * 0.5f, "正在解压文件，请稍等...");
+            uiLaunch.SetProgess((float)complete / count * 0.5f, "正在解压文件，请稍等...");
         }
         else if (state == DownloadState.UnzipSucceed)
         {

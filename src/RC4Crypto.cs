@@ -29,7 +29,7 @@ public class RC4Crypto : CryptoBase
             key[y] = tmp;
             byte a = data[i];
             byte b = key[(key[x] + key[y]) % key.Length];
-            cipher[i] = (byte)((int)a ^ (int)b);
+            cipher[i] = (byte)(a ^ b);
         }
         return cipher;
 	}
@@ -50,7 +50,7 @@ public class RC4Crypto : CryptoBase
         long j = 0;
         for (long i = 0; i < kLen; i++)
         {
-            j = (j + (int)mBox[i] + (int)pass[i % pass.Length]) % kLen;
+            j = (j + mBox[i] + pass[i % pass.Length]) % kLen;
             byte tmp = mBox[i];
             mBox[i] = mBox[j];
             mBox[j] = tmp;
