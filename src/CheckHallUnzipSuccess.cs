@@ -20,9 +20,9 @@ public class CheckHallUnzipSuccess : Singleton<CheckHallUnzipSuccess>
     {
         this.UnzipCallBack = UnzipCb;
         ZipComplete = 0;
-        string targetDir = Application.persistentDataPath + "/common.zip";
-        ZipUnCompress m_UnCompress = new ZipUnCompress();
-        if (!File.Exists(targetDir))
+        string zipPath = Application.persistentDataPath + "/common.zip";
+        ZipUnCompress unCompress = new ZipUnCompress();
+        if (!File.Exists(zipPath))
         {
             if (UnzipCallBack != null)
             {
@@ -33,21 +33,21 @@ public class CheckHallUnzipSuccess : Singleton<CheckHallUnzipSuccess>
         }
         else
         {
-            ZipCount = m_UnCompress.GetFilesCount(targetDir);
+            ZipCount = unCompress.GetFilesCount(zipPath);
             if (ZipCount == -1)
             {
                 OnZipFileCb("error");
                 return;
             }
 
-            if (!File.Exists(targetDir))
+            if (!File.Exists(zipPath))
             {
                 InitUIController.Instance.uiLaunch.SetProgess(1f, "解压失败，请重启游戏再试");
                 InitUIController.Instance.SetKefuButtonVisible(true, "文件解压失败");
             }
 
-            m_UnCompress.SetEventListener(OnZipFileCb);
-            m_UnCompress.startUnZip(targetDir, Application.persistentDataPath + "/");
+            unCompress.SetEventListener(OnZipFileCb);
+            unCompress.startUnZip(zipPath, Application.persistentDataPath + "/");
             InitUIController.Instance.uiLaunch.SetProgess((float)ZipComplete / Math.Max(ZipCount, 1) * 0.5f, "正在解压文件，请稍等...");
         }
     }
