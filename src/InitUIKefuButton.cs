@@ -8,7 +8,7 @@ using Game;
 using System.Collections;
 
 /// <summary>
-/// DE点击客服按钮
+/// 点击客服按钮
 /// </summary>
 public class InitUIKefuButton : MonoBehaviour
 {
